@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// This level has no behaviour yet; Start and Update are empty.
+/// </summary>
+public class lvl10 : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
