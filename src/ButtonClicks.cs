@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ButtonClicks : MonoBehaviour {
+
+	public static bool isFireBtnPressed;
+}
