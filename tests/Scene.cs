@@ -6,16 +6,21 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
+	public void Dispose() { Assert.DoesNotContain("Exception", Printed); }
 	protected GamePlayScene scene;
 	protected RobotControllerManager controller;
-	StringWriter output = new StringWriter();
+	StringWriter output;
 
-	protected SceneTest()
+	protected SceneTest() { Load(() => { }); }
+
+	// Starts afresh with what the setup saves or sets before the scene loads.
+	protected void Load(Action setup)
 	{
 		EngineHost.Reset();
-		Console.SetOut(output);
+		Console.SetOut(output = new StringWriter()); Console.SetError(output);
+		setup();
 		scene = new GamePlayScene();
 		controller = scene.controller;
 		EngineHost.Frame(0.02f);
@@ -24,4 +29,15 @@ public abstract class SceneTest
 	protected string Printed { get { return output.ToString(); } }
 
 	protected static void Run(float seconds) { EngineHost.Run(seconds); }
+
+	protected static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual); }
+
+	protected static int Count<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().Length; }
+
+	protected GameObject Make(string name, Vector3 position, string tag = "Untagged")
+	{
+		GameObject g = new GameObject(name) { tag = tag };
+		g.transform.position = position;
+		return g;
+	}
 }
