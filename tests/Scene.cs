@@ -34,6 +34,8 @@ public abstract class SceneTest : IDisposable
 
 	protected static int Count<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().Length; }
 
+	protected static int Count<T>(Func<T, bool> match) where T : Component { return System.Linq.Enumerable.Count(UnityEngine.Object.FindObjectsOfType<T>(), match); }
+
 	protected GameObject Make(string name, Vector3 position, string tag = "Untagged")
 	{
 		GameObject g = new GameObject(name) { tag = tag };
