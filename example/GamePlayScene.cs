@@ -218,13 +218,13 @@ public class GamePlayScene
 		return effect;
 	}
 
-	// A shot with a body, removed after 3 s if it hits nothing.
+	// A shot with a body, removed after 10 s if it hits nothing.
 	public static GameObject Projectile(string name)
 	{
 		GameObject shot = EngineHost.Prefab(name);
 		shot.AddComponent<Rigidbody>();
 		shot.AddComponent<Collider>().radius = 0.1f;
-		shot.AddComponent<DestroyeMe>().timeDelay = 3;
+		shot.AddComponent<DestroyeMe>().timeDelay = 10;
 		return shot;
 	}
 }
