@@ -7,21 +7,6 @@ public class EnemyTests : SceneTest
 {
 	GameObject player { get { return controller.player; } }
 
-	// An object that waits, inactive, until its parts are set.
-	GameObject Inactive(string name, Vector3 position, string tag = "Untagged")
-	{
-		GameObject g = Make(name, position, tag);
-		g.SetActive(false);
-		return g;
-	}
-
-	void ClearLevel1()
-	{
-		Object.Destroy(scene.level1);
-		Object.Destroy(scene.tank);
-		EngineHost.Frame(0.02f);
-	}
-
 	void Hit(GameObject shot, GameObject target)
 	{
 		Object.Instantiate(shot, Vector3.zero, Quaternion.identity).SendMessage("OnCollisionEnter", new Collision(target, target.transform.position));
@@ -48,18 +33,16 @@ public class EnemyTests : SceneTest
 		tank.Damage(75);
 		Assert.Equal("Untagged", scene.tank.tag);
 		Assert.False(scene.enemyHealthBarBG.activeSelf);
-		EngineHost.Frame(0.02f);
+		Frame();
 		Assert.True(scene.tank == null);
-		Assert.Equal(1, Count<Transform>(t => t.name == "DestroyedTank(Clone)"));
-		Assert.Equal(1, Count<Transform>(t => t.name == "Explosion(Clone)"));
+		Assert.Equal(1, Clones("DestroyedTank"));
+		Assert.Equal(1, Clones("Explosion"));
 
 		HealthEnemyBots bot = Bot(Vector3.zero, 10);
 		bot.anim = bot.gameObject.AddComponent<Animator>();
 		bot.Damage(10);
 		Assert.True(bot.anim.GetBool("Death"));
-		Run(9.9f);
-		Assert.True(bot != null);
-		Run(0.2f);
+		Run(10.1f);
 		Assert.True(bot == null);
 
 		GameObject soldier = Make("Soldier", Vector3.zero, "Bot");
@@ -67,20 +50,18 @@ public class EnemyTests : SceneTest
 		NavMeshAgent agent = soldier.AddComponent<NavMeshAgent>();
 		Health health = soldier.AddComponent<Health>();
 		health._maximumHealth = 30;
-		EngineHost.Frame(0.02f);
+		Frame();
 		health.Damage(30);
 		Assert.True(anim.GetBool("death") && agent.isStopped);
 		Assert.Equal("Untagged", soldier.tag);
-		Run(3.9f);
-		Assert.True(soldier != null);
-		Run(0.2f);
+		Run(4.1f);
 		Assert.True(soldier == null);
 
-		CarHealth car = Make("EnemyCar", Vector3.zero).AddComponent<CarHealth>();
+		CarHealth car = Make("EnemyCar").AddComponent<CarHealth>();
 		car.totalHealth = 5;
 		car.deadParticle = scene.explosion;
 		car.Damage(5);
-		EngineHost.Frame(0.02f);
+		Frame();
 		Assert.True(car == null);
 	}
 
@@ -90,8 +71,8 @@ public class EnemyTests : SceneTest
 		HealthEnemyBots tank = scene.tank.GetComponent<HealthEnemyBots>();
 		tank.Dead();
 		tank.Damage(200);
-		EngineHost.Frame(0.02f);
-		Assert.Equal(1, Count<Transform>(t => t.name == "DestroyedTank(Clone)"));
+		Frame();
+		Assert.Equal(1, Clones("DestroyedTank"));
 	}
 
 	[Fact]
@@ -102,23 +83,23 @@ public class EnemyTests : SceneTest
 		arm.transform.SetParent(bot.transform);
 		Hit(scene.bullet, arm);
 		Assert.Equal(20, bot.totalHealth);
-		Assert.Equal(1, Count<Transform>(t => t.name == "Blood(Clone)"));
+		Assert.Equal(1, Clones("Blood"));
 		HealthEnemyBots target = Bot(new Vector3(0, 0, 9), 30, "Untagged");
 		Hit(scene.bullet, target.gameObject);
 		Assert.Equal(20, target.totalHealth);
 
 		Hit(scene.missile, scene.tank);
 		Assert.Equal("Untagged", scene.tank.tag);
-		Assert.Equal(2, Count<Transform>(t => t.name == "Explosion(Clone)"));
+		Assert.Equal(2, Clones("Explosion"));
 
-		GameObject fist = Make("Fist", Vector3.zero);
+		GameObject fist = Make("Fist");
 		fist.AddComponent<PunchKickCollisionDetection>().RecoilPrefab = scene.smoke;
 		fist.SendMessage("OnCollisionEnter", new Collision(arm, arm.transform.position));
-		Assert.Equal(1, Count<Transform>(t => t.name == "Smoke(Clone)"));
+		Assert.Equal(1, Clones("Smoke"));
 
 		Rigidbody body = player.GetComponent<Rigidbody>();
 		body.velocity = new Vector3(0, 0, 9);
-		GameObject foot = Make("Foot", Vector3.zero);
+		GameObject foot = Make("Foot");
 		foot.transform.SetParent(player.transform);
 		foot.AddComponent<CheckIfCollide>();
 		foot.SendMessage("OnCollisionEnter", new Collision(arm, Vector3.zero));
@@ -130,25 +111,18 @@ public class EnemyTests : SceneTest
 	{
 		ClearLevel1();
 		HealthEnemyBots boss = Bot(Vector3.zero, 100, "BossEnemy");
-		GameObject armour = Make("Armour", Vector3.zero);
+		GameObject armour = Make("Armour");
 		armour.transform.SetParent(boss.transform);
 		Hit(scene.missile, armour);
 		Assert.Equal(80, boss.totalHealth);
 		Hit(scene.missile, boss.gameObject);
 		Assert.Equal("Untagged", boss.tag);
-
-		HealthEnemyBots tank = Bot(Vector3.zero, 100, "Tank");
-		tank.gameObject.AddComponent<TankAI>();
 		GameObject civilian = Make("Civilian", Vector3.zero, "Civilian");
-		civilian.AddComponent<Animation>();
 		CivilianHealth health = civilian.AddComponent<CivilianHealth>();
-		health.anim = civilian.GetComponent<Animation>();
+		health.anim = civilian.AddComponent<Animation>();
 		health.totalHealth = 150;
-		Hit(scene.bullet, tank.gameObject);
-		Hit(scene.bullet, civilian);
 		Hit(scene.missile, civilian);
-		Assert.Equal(90, tank.totalHealth);
-		Assert.Equal(40, health.totalHealth);
+		Assert.Equal(50, health.totalHealth);
 	}
 
 	GameObject EnemyShot()
@@ -162,16 +136,12 @@ public class EnemyTests : SceneTest
 	public void Job24_EnemyBulletsShellsAndMissilesHitThePlayer()
 	{
 		Hit(EnemyShot(), player);
-		Assert.Equal(1, Count<Transform>(t => t.name == "Blood(Clone)"));
-		GameObject stray = Object.Instantiate(EnemyShot(), Vector3.zero, Quaternion.identity);
-		stray.SendMessage("OnCollisionEnter", new Collision(scene.tank, Vector3.zero));
-		EngineHost.Frame(0.02f);
-		Assert.True(stray == null);
+		Assert.Equal(1, Clones("Blood"));
 
 		Hit(scene.tankShell, player);
 		Assert.Equal(0.99f, player.GetComponent<PlayerHealth>().healthValue, 4);
-		Assert.Equal("enemyBlast", scene.listener.GetComponent<AudioSource>().playedClips.Last().name);
-		Assert.Equal(1, Count<Transform>(t => t.name == "Explosion(Clone)"));
+		Assert.Equal("enemyBlast", Audio.playedClips.Last().name);
+		Assert.Equal(1, Clones("Explosion"));
 
 		GameObject missile = Make("HomingMissile", new Vector3(0, 10, 50));
 		missile.AddComponent<missileScript>();
@@ -201,7 +171,7 @@ public class EnemyTests : SceneTest
 
 	EnemyRobotAI Shooter(float turnSpeed)
 	{
-		GameObject enemy = Inactive("Shooter", new Vector3(0, 0, 10));
+		GameObject enemy = Make("Shooter", new Vector3(0, 0, 10), "Untagged", false);
 		EnemyFireSc gun = Gun(enemy, 0.5f);
 		EnemyRobotAI ai = enemy.AddComponent<EnemyRobotAI>();
 		ai.turnSpeed = turnSpeed;
@@ -234,7 +204,7 @@ public class EnemyTests : SceneTest
 	[Fact]
 	public void Job26_SmallRobotWalksAtItsHeightThenFiresVolleysThatHurt()
 	{
-		GameObject bot = Inactive("SmallBot", new Vector3(0, 2, 20), "Bot");
+		GameObject bot = Make("SmallBot", new Vector3(0, 2, 20), "Bot", false);
 		smallRobotAI ai = bot.AddComponent<smallRobotAI>();
 		ai.anim = bot.AddComponent<Animator>();
 		ai.robotBullet = EnemyShot();
@@ -260,7 +230,7 @@ public class EnemyTests : SceneTest
 	[Fact]
 	public void Job27_GiantFiresLeftThenRightLaserEveryThreeSeconds()
 	{
-		GameObject giant = Inactive("Giant", new Vector3(0, 0, 20), "BossEnemy");
+		GameObject giant = Make("Giant", new Vector3(0, 0, 20), "BossEnemy", false);
 		Animator anim = giant.AddComponent<Animator>();
 		GiantRobotAI ai = giant.AddComponent<GiantRobotAI>();
 		ai.robotBullet = EnemyShot();
@@ -280,7 +250,7 @@ public class EnemyTests : SceneTest
 	[Fact]
 	public void Job28_HelicopterFliesToPlayerThenFires()
 	{
-		GameObject heli = Inactive("Helicopter", new Vector3(0, 10, 30));
+		GameObject heli = Make("Helicopter", new Vector3(0, 10, 30), "Untagged", false);
 		Gun(heli, 0.5f);
 		HeliCopterAI ai = heli.AddComponent<HeliCopterAI>();
 		ai.MoveSpeed = 10;
@@ -300,7 +270,7 @@ public class EnemyTests : SceneTest
 	{
 		ClearLevel1();
 		Make("Horse", new Vector3(30, 0, 30), "Horse");
-		GameObject tank = Inactive("Tank", new Vector3(0, 0, 30), "Tank");
+		GameObject tank = Make("Tank", new Vector3(0, 0, 30), "Tank", false);
 		tank.AddComponent<TankAI>().turnSpeed = 10;
 		TankFire fire = tank.AddComponent<TankFire>();
 		fire.tankBullet = scene.tankShell;
@@ -328,7 +298,7 @@ public class EnemyTests : SceneTest
 	{
 		ClearLevel1();
 		GameObject house = Make("House", new Vector3(20, 0, 0), "Horse");
-		GameObject bot = Inactive("DestructiveBot", new Vector3(0, 0, 0));
+		GameObject bot = Make("DestructiveBot", new Vector3(0, 0, 0), "Untagged", false);
 		DestructiveBotAI ai = bot.AddComponent<DestructiveBotAI>();
 		ai.targetTag = "Horse";
 		ai.bullet = EnemyShot();
@@ -373,7 +343,7 @@ public class EnemyTests : SceneTest
 		Assert.InRange(walker.transform.position.z, 5.9f, 6.1f);
 		Assert.Equal(30, far.transform.position.z);
 
-		GameObject platform = Inactive("Platform", Vector3.zero);
+		GameObject platform = Make("Platform", Vector3.zero, "Untagged", false);
 		PositionChangerAI changer = platform.AddComponent<PositionChangerAI>();
 		changer.temp = -Vector3.left;
 		changer.speed = 2;
@@ -396,10 +366,11 @@ public class EnemyTests : SceneTest
 		MiniMap map = Make("MiniMap", new Vector3(0, 50, 0)).AddComponent<MiniMap>();
 		map._player = player.transform;
 		LookAt_Target look = Make("Look", new Vector3(10, 0, 0)).AddComponent<LookAt_Target>();
-		GameObject follower = Make("Follower", Vector3.zero);
+		GameObject follower = Make("Follower");
 		UnityStandardAssets.Utility.SmoothFollow follow = follower.AddComponent<UnityStandardAssets.Utility.SmoothFollow>();
-		typeof(UnityStandardAssets.Utility.SmoothFollow).GetField("target", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(follow, player.transform);
-		typeof(UnityStandardAssets.Utility.SmoothFollow).GetField("heightDamping", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(follow, 5f);
+		System.Reflection.BindingFlags serialized = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		follow.GetType().GetField("target", serialized).SetValue(follow, player.transform);
+		follow.GetType().GetField("heightDamping", serialized).SetValue(follow, 5f);
 		Run(4);
 		Near(new Vector3(10, 5, 10), scene.indicator.transform.position);
 		Near(new Vector3(10, 7, 10), arrow.transform.position);

@@ -18,19 +18,11 @@ public class LevelTests : SceneTest
 
 	GameObject Point(float x, float z) { return Make("Point", new Vector3(x, 0, z)); }
 
-	void ClearLevel1()
-	{
-		Object.Destroy(scene.level1);
-		Object.Destroy(scene.tank);
-		EngineHost.Frame(0.02f);
-	}
-
 	// Level 1 and its tank leave, and a new level object waits, inactive, to be set up.
 	GameObject Level(string name)
 	{
 		ClearLevel1();
-		GameObject level = Make(name, Vector3.zero);
-		level.SetActive(false);
+		GameObject level = Make(name, Vector3.zero, "Untagged", false);
 		level.AddComponent<TimerScript>().enabled = false;
 		return level;
 	}
@@ -53,7 +45,7 @@ public class LevelTests : SceneTest
 		for (int i = 0; i < 60; i++)
 		{
 			scene.BulletsHit(scene.tank);
-			EngineHost.Frame(0.02f);
+			Frame();
 		}
 		Assert.True(scene.tank == null);
 		Assert.False(scene.missionCompletePanel.activeSelf);
@@ -78,7 +70,7 @@ public class LevelTests : SceneTest
 		Near(new Vector3(20, 0, 0), GameObject.FindGameObjectsWithTag("Bot")[1].transform.position);
 		Assert.Equal(2, Tagged("Bot"));
 		Run(0.3f);
-		Near(new Vector3(-5, 0, 0), controller.player.transform.position);
+		PlayerAtStart();
 	}
 
 	[Fact]
@@ -96,7 +88,7 @@ public class LevelTests : SceneTest
 		Assert.Equal(2, Tagged("Tank"));
 		Assert.Equal(3, Tagged("Civilian"));
 		Run(0.3f);
-		Near(new Vector3(-5, 0, 0), controller.player.transform.position);
+		PlayerAtStart();
 	}
 
 	[Fact]
@@ -137,7 +129,7 @@ public class LevelTests : SceneTest
 		Assert.Equal(2, Tagged("Civilian"));
 		Assert.Equal(1, Tagged("Bot"));
 		Run(0.2f);
-		Near(new Vector3(-5, 0, 0), controller.player.transform.position);
+		PlayerAtStart();
 	}
 
 	[Fact]
@@ -152,7 +144,7 @@ public class LevelTests : SceneTest
 		level.SetActive(true);
 		Assert.Equal(new[] { "BotA(Clone)", "BotB(Clone)", "BotA(Clone)" }, GameObject.FindGameObjectsWithTag("Bot").Select(g => g.name));
 		Run(0.2f);
-		Near(new Vector3(-5, 0, 0), controller.player.transform.position);
+		PlayerAtStart();
 		KillAll("Bot");
 		Run(5);
 		Assert.True(scene.missionCompletePanel.activeSelf);
@@ -187,16 +179,16 @@ public class LevelTests : SceneTest
 		Level7 l = Level7(giant);
 		Assert.Equal(3, Tagged("Tank"));
 		Run(5.1f);
-		Assert.Equal(0, Count<Transform>(t => t.name == "SmallBot(Clone)"));
+		Assert.Equal(0, Clones("SmallBot"));
 		KillOneTank();
 		Run(1);
-		Assert.Equal(1, Count<Transform>(t => t.name == "SmallBot(Clone)"));
+		Assert.Equal(1, Clones("SmallBot"));
 		Assert.False(giant.activeSelf);
 		KillOneTank();
 		Run(1);
 		Assert.True(giant.activeSelf);
 		Run(3);
-		Assert.Equal(3, Count<Transform>(t => t.name == "SmallBot(Clone)"));
+		Assert.Equal(3, Clones("SmallBot"));
 		Assert.Equal(7, l.totNumOfEnemiesNeedToGenerate);
 		Assert.False(scene.missionCompletePanel.activeSelf);
 		Object.Destroy(giant);
@@ -243,8 +235,7 @@ public class LevelTests : SceneTest
 
 	GameObject Civilian(float x)
 	{
-		GameObject civilian = Make("Civilian", new Vector3(x, 0, 0), "Civilian");
-		civilian.SetActive(false);
+		GameObject civilian = Make("Civilian", new Vector3(x, 0, 0), "Civilian", false);
 		Animation anim = civilian.AddComponent<Animation>();
 		CivilianAI ai = civilian.AddComponent<CivilianAI>();
 		ai.type = CivilianAI.walkOrIdle.walk;
@@ -293,7 +284,7 @@ public class LevelTests : SceneTest
 		for (int i = 0; i < 30; i++)
 		{
 			scene.BulletsHit(civilian);
-			EngineHost.Frame(0.02f);
+			Frame();
 		}
 		Assert.True(civilian.GetComponent<Animation>().IsPlaying("death"));
 		Assert.False(scene.failedPanel.activeSelf);
@@ -304,16 +295,15 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void Job21_PlayerAndCarHealthLowerBarAndLoseOnceAtZero()
 	{
-		AudioSource audio = scene.listener.GetComponent<AudioSource>();
 		PlayerHealth robot = controller.player.GetComponent<PlayerHealth>();
 		robot.DecreasePlayerHealth(0.4f);
 		Assert.Equal(0.6f, scene.robotHealthBar.fillAmount, 3);
-		Assert.Equal("playerHit", audio.playedClips.Last().name);
+		Assert.Equal("playerHit", Audio.playedClips.Last().name);
 		Assert.False(scene.failedPanel.activeSelf);
 		robot.DecreasePlayerHealth(0.6f);
 		robot.DecreasePlayerHealth(0.1f);
 		Assert.True(scene.failedPanel.activeSelf);
-		Assert.Equal(1, audio.playedClips.Count(c => c.name == "playerDeath"));
+		Assert.Equal(1, Audio.playedClips.Count(c => c.name == "playerDeath"));
 
 		Load(() => { });
 		PlayerCarHealth car = scene.car.GetComponent<PlayerCarHealth>();
@@ -323,10 +313,7 @@ public class LevelTests : SceneTest
 		Assert.True(scene.failedPanel.activeSelf);
 	}
 
-	GameObject Hidden()
-	{
-		GameObject g = Make("LevelData", Vector3.zero);
-		g.SetActive(false);
-		return g;
-	}
+	GameObject Hidden() { return Make("LevelData", Vector3.zero, "Untagged", false); }
+
+	void PlayerAtStart() { Near(new Vector3(-5, 0, 0), controller.player.transform.position); }
 }

@@ -22,7 +22,7 @@ public class PlayerTests : SceneTest
 		Load(() => Application.platform = RuntimePlatform.WindowsEditor);
 		Assert.True(scene.manager.GetComponent<RobotControllerAnimator>().enabled);
 		EngineHost.SetAxis("Vertical", 1);
-		EngineHost.Frame(0.02f);
+		Frame();
 		Assert.True(Anim.GetBool("isWalk"));
 	}
 
@@ -35,7 +35,7 @@ public class PlayerTests : SceneTest
 		Assert.True(Anim.GetBool("Punch1") || Anim.GetBool("Punch2"));
 		Assert.True(Anim.GetBool("Kick1") || Anim.GetBool("Kick2"));
 		Assert.True(Anim.GetBool("Jump"));
-		Assert.Equal(3, scene.listener.GetComponent<AudioSource>().playedClips.Count);
+		Assert.Equal(3, Audio.playedClips.Count);
 	}
 
 	[Fact]
@@ -132,7 +132,6 @@ public class PlayerTests : SceneTest
 		Assert.Equal("BlueCar", scene.car.GetComponent<ChangingCarTexture>().myMaterial.mainTexture.name);
 		Assert.Equal(2, Count<CFX_AutoDestructShuriken>());
 
-		scene.car.transform.SetParent(null);
 		scene.car.transform.position = new Vector3(7, 1, 7);
 		scene.car.transform.rotation = Quaternion.Euler(0, 45, 0);
 		controller.TransformFromOneToAnother();
@@ -195,7 +194,7 @@ public class PlayerTests : SceneTest
 		Assert.False(scene.hud.activeSelf);
 		Assert.True(scene.pausePanel.activeSelf);
 		Assert.Equal(0, Time.timeScale);
-		EngineHost.Frame(0.02f);
+		Frame();
 		Assert.Contains("Advertisement shown", Printed);
 		controller.Resume();
 		Assert.True(scene.hud.activeSelf);
@@ -249,7 +248,7 @@ public class PlayerTests : SceneTest
 		Run(1.1f);
 		Assert.True(AdMob.isInterstitalReady());
 		scene.score._enemyTargetReference = Make("Target", new Vector3(0, 0, 12.9f));
-		EngineHost.Frame(0.02f);
+		Frame();
 		Assert.Equal("12m", scene.score.distanceLabel.text);
 
 		scene.score.YouWin();

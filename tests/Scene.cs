@@ -23,23 +23,36 @@ public abstract class SceneTest : IDisposable
 		setup();
 		scene = new GamePlayScene();
 		controller = scene.controller;
-		EngineHost.Frame(0.02f);
+		Frame();
 	}
 
 	protected string Printed { get { return output.ToString(); } }
 
 	protected static void Run(float seconds) { EngineHost.Run(seconds); }
 
+	protected static void Frame() { EngineHost.Frame(0.02f); }
+
+	protected AudioSource Audio { get { return scene.listener.GetComponent<AudioSource>(); } }
+
 	protected static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual); }
 
 	protected static int Count<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().Length; }
 
-	protected static int Count<T>(Func<T, bool> match) where T : Component { return System.Linq.Enumerable.Count(UnityEngine.Object.FindObjectsOfType<T>(), match); }
+	protected static int Clones(string name) { return System.Linq.Enumerable.Count(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name + "(Clone)"); }
 
-	protected GameObject Make(string name, Vector3 position, string tag = "Untagged")
+	// Inactive, an object waits until its parts are set.
+	protected GameObject Make(string name, Vector3 position = default(Vector3), string tag = "Untagged", bool active = true)
 	{
 		GameObject g = new GameObject(name) { tag = tag };
 		g.transform.position = position;
+		g.SetActive(active);
 		return g;
+	}
+
+	protected void ClearLevel1()
+	{
+		UnityEngine.Object.Destroy(scene.level1);
+		UnityEngine.Object.Destroy(scene.tank);
+		Frame();
 	}
 }
