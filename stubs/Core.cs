@@ -54,8 +54,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; internal set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -149,7 +147,6 @@ namespace UnityEngine
 		bool enabledSelf = true;
 		public bool enabled { get { return enabledSelf; } set { enabledSelf = value; Sync(); } }
 		internal override bool isEnabled { get { return enabledSelf; } }
-		public bool isActiveAndEnabled { get { return running; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -163,7 +160,6 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Engine.now + time, repeat = repeatRate });
 		}
 
-		public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName)); }
@@ -199,7 +195,6 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get; internal set; }
-		public static float time { get { return (float)Engine.now; } }
 	}
 
 	public static class Debug
@@ -240,8 +239,6 @@ namespace UnityEngine
 		{
 			if (playOnAwake) Play(false);
 		}
-
-		public void Play() { Play(true); }
 
 		public void Play(bool withChildren)
 		{

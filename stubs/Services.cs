@@ -39,7 +39,7 @@ namespace UnityEngine.Advertisements
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 	public enum InitializationFailureReason { PurchasingUnavailable }
 	public enum PurchaseFailureReason { PaymentDeclined }
 
@@ -95,7 +95,6 @@ namespace UnityEngine.Purchasing
 	{
 		public string id;
 		public string storeSpecificId;
-		public ProductType type;
 	}
 
 	public class Product
@@ -126,7 +125,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{
-			products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id, type = type } });
+			products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id } });
 			return this;
 		}
 	}

@@ -280,9 +280,9 @@ public class EnemyTests : SceneTest
 		health.totalHealth = 100;
 		tank.SetActive(true);
 		Run(1.01f);
-		Assert.True(Vector3.Angle(tank.transform.forward, -Vector3.left) < 1);
+		Assert.True(Vector3.Angle(tank.transform.forward, Vector3.left * -1) < 1);
 		Rigidbody shell = Object.FindObjectsOfType<TankBulletCollisionDetector>()[0].GetComponent<Rigidbody>();
-		Assert.True(Vector3.Angle(shell.velocity, -Vector3.left) < 1);
+		Assert.True(Vector3.Angle(shell.velocity, Vector3.left * -1) < 1);
 		Assert.InRange(shell.velocity.magnitude, 20, 40);
 		Run(1);
 		Assert.Same(tank, indicatorPointerAI.instance._target);
@@ -308,7 +308,7 @@ public class EnemyTests : SceneTest
 		Assert.Same(house, ai._target);
 		Assert.Same(bot, indicatorPointerAI.instance._target);
 		Run(2.02f);
-		Assert.True(Vector3.Angle(bot.transform.forward, -Vector3.left) < 1);
+		Assert.True(Vector3.Angle(bot.transform.forward, Vector3.left * -1) < 1);
 		Assert.Same(bot, scene.score._enemyTargetReference);
 		int shots = Count<EnemyBulletCollision>();
 		Assert.True(shots == 2 || shots == 4);
@@ -323,7 +323,7 @@ public class EnemyTests : SceneTest
 		near.playerDeathDis = 5;
 		near.healthDecRatio = 0.5f;
 		Run(0.2f);
-		Assert.True(Vector3.Angle(enemy.transform.forward, -Vector3.forward) < 1);
+		Assert.True(Vector3.Angle(enemy.transform.forward, Vector3.forward * -1) < 1);
 		Run(1);
 		Assert.Equal(0.6f, player.GetComponent<PlayerHealth>().healthValue, 3);
 		controller.TransformFromOneToAnother();
@@ -345,7 +345,7 @@ public class EnemyTests : SceneTest
 
 		GameObject platform = Make("Platform", Vector3.zero, "Untagged", false);
 		PositionChangerAI changer = platform.AddComponent<PositionChangerAI>();
-		changer.temp = -Vector3.left;
+		changer.temp = Vector3.left * -1;
 		changer.speed = 2;
 		changer.delay = 1;
 		platform.SetActive(true);

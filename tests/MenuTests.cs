@@ -175,7 +175,7 @@ public class MenuTests : SceneTest
 		Run(1);
 		foreach (Transform t in new[] { spinner.transform, rotate.transform, wheel.transform })
 			Assert.Equal(40, t.eulerAngles.y, 0);
-		Assert.Equal(30, Vector3.Angle(orbit.transform.position, -Vector3.left), 0);
+		Assert.Equal(30, Vector3.Angle(orbit.transform.position, Vector3.left * -1), 0);
 		Assert.Null(grower.GetComponent<anim_scaling>());
 		Assert.InRange(grower.transform.localScale.x, 1.5f, 1.6f);
 		CFX_Demo_RotateCamera.rotating = false;

@@ -8,7 +8,6 @@ using Xunit;
 
 public abstract class SceneTest : IDisposable
 {
-	public void Dispose() { Assert.DoesNotContain("Exception", Printed); }
 	protected GamePlayScene scene;
 	protected RobotControllerManager controller;
 	StringWriter output;
@@ -19,12 +18,16 @@ public abstract class SceneTest : IDisposable
 	protected void Load(Action setup)
 	{
 		EngineHost.Reset();
-		Console.SetOut(output = new StringWriter()); Console.SetError(output);
+		Console.SetOut(output = new StringWriter());
+		Console.SetError(output);
 		setup();
 		scene = new GamePlayScene();
 		controller = scene.controller;
 		Frame();
 	}
+
+	// No script threw in the frames the test ran.
+	public void Dispose() { Assert.DoesNotContain("Exception", Printed); }
 
 	protected string Printed { get { return output.ToString(); } }
 
