@@ -1,18 +1,20 @@
 // The engine's part, not the game: the gameplay scene built in code, as the scene file would hold
 // it (the manager and its robots, car, cameras and UI, the sound hub, the indicator, the prefabs
-// and Level 1), and the physics engine's hits of the bullets. The tests run in the same scene.
+// and the levels, all switched off for the game to switch on the saved one: Level 1 with its tank,
+// the others empty), and the physics engine's hits of the bullets. The tests run in the same scene.
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class GamePlayScene
 {
-	public GameObject manager, soundHub, listener, indicator, mainCamera, carCamera, car, canvas;
+	public GameObject manager, soundHub, listener, indicator, carCamera, car, canvas;
 	public GameObject hud, pausePanel, missionCompletePanel, failedPanel, messagePanel, objectivePanel, rateUsPanel, bombPurchasedPanel;
 	public GameObject robotControllerUI, carControllerUI, btnBulletFire, btnMissileFire, btnTransform, enemyHealthBarBG;
 	public GameObject level1, tank, startPoint;
 	public GameObject bullet, missile, tankShell, transformEffect, smoke, blood, explosion, wreck;
-	public GameObject[] robots;
+	public GameObject[] robots, levels = new GameObject[12];
 	GameObject cyberLeftPoint, cyberRightPoint;
 	public RobotControllerManager controller;
 	public ScoreScript score;
@@ -97,13 +99,14 @@ public class GamePlayScene
 
 		carCamera = Make("CarCamera", null, "Untagged", false);
 		carCamera.AddComponent<Camera>();
-		mainCamera = Make("Main Camera", null, "MainCamera");
-		mainCamera.AddComponent<Camera>();
-		mainCamera.AddComponent<SmoothFollowAdvanced>().target = robots[0].transform;
+		UnityStandardAssets.Utility.SmoothFollow follow = carCamera.AddComponent<UnityStandardAssets.Utility.SmoothFollow>();
+		Serialized(follow, "target", car.transform);
+		Serialized(follow, "heightDamping", 5f);
 
 		manager = Make("GameManager");
 		controller = manager.AddComponent<RobotControllerManager>();
 		controller.allRobots = robots;
+		controller.allLevels = levels;
 		controller._Car = car;
 		controller.camera_Car = carCamera;
 		controller.bullet = bullet;
@@ -140,7 +143,8 @@ public class GamePlayScene
 		manager.AddComponent<RobotControllerAnimator>().enabled = false;
 		manager.AddComponent<ControlByRunWalkBtn>().enabled = false;
 
-		level1 = Make("Level1");
+		for (int i = 1; i < levels.Length; i++) levels[i] = Make("Level" + (i + 1), null, "Untagged", false);
+		level1 = levels[0] = Make("Level1", null, "Untagged", false);
 		startPoint = Make("StartPoint", level1);
 		tank = Make("Tank", null, "Tank", false);
 		tank.transform.position = new Vector3(0, 0, 30);
@@ -164,8 +168,6 @@ public class GamePlayScene
 
 		// The scene is whole: its objects wake, as Unity loads a scene.
 		foreach (GameObject g in toActivate) g.SetActive(true);
-		mainCamera.GetComponent<SmoothFollowAdvanced>().SetTarget(controller.player);
-		score.currentActivePlayer = controller.player;
 	}
 
 	// The physics engine's part: each live bullet that has not hit yet strikes the target.
@@ -193,6 +195,9 @@ public class GamePlayScene
 		robot.AddComponent<Rigidbody>();
 		robot.AddComponent<Collider>();
 		robot.AddComponent<FPSInputController>().enabled = false;
+		GameObject view = Make("Camera", robot, "MainCamera");
+		view.AddComponent<Camera>();
+		view.transform.localPosition = new Vector3(0, 2, -4);
 		PlayerHealth health = robot.AddComponent<PlayerHealth>();
 		health.healthBar = robotHealthBar;
 		health.healthValue = 1;
@@ -203,6 +208,12 @@ public class GamePlayScene
 		cyberLeftPoint = cyberLeftPoint ?? left;
 		cyberRightPoint = cyberRightPoint ?? right;
 		return robot;
+	}
+
+	// A value the scene file holds in a script's serialized private field.
+	static void Serialized(Component script, string field, object value)
+	{
+		script.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(script, value);
 	}
 
 	static AudioClip Clip(string name)

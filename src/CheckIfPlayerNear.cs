@@ -40,6 +40,7 @@ public class CheckIfPlayerNear : MonoBehaviour {
 							
 							if(RobotControllerManager._instance.player.activeInHierarchy)
 							{
+							_target = RobotControllerManager._instance.player;
 							_target.GetComponent<PlayerHealth>().
 									DecreasePlayerHealth(0.2f);
 							}

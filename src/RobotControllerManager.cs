@@ -7,6 +7,7 @@ public class RobotControllerManager : MonoBehaviour {
 	public static RobotControllerManager _instance = null; // for Singleton
 
 	public GameObject[] allRobots;
+	public GameObject[] allLevels;
 
 	[Header("Robot 1")]
 	public GameObject player;
@@ -123,7 +124,8 @@ public class RobotControllerManager : MonoBehaviour {
 	}
 
 	void Start () {
-		
+		// Every level object starts switched off; the saved one ("SelectedLevel", 1 when none) runs.
+		allLevels[PlayerPrefs.GetInt("SelectedLevel",1) - 1].SetActive(true);
 	}
 	
 

@@ -17,7 +17,9 @@ public class TankBulletCollisionDetector : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter ( Collision other){
 		if ( other.transform.root.tag == "Player"  ){
+			if(other.transform.root.GetComponent<PlayerHealth>())
 			other.transform.root.GetComponent<PlayerHealth>().DecreasePlayerHealth(0.01f);
+			else other.transform.root.GetComponent<PlayerCarHealth>().DecreasePlayerHealth(0.01f);
 			Destroy (this.gameObject,0.2f);
 		} 
 

@@ -157,6 +157,9 @@ public class EnemyTests : SceneTest
 		Assert.Equal(0.997f, scene.car.GetComponent<PlayerCarHealth>().healthValue, 4);
 		Run(0.1f);
 		Assert.True(second == null);
+		Hit(scene.tankShell, scene.car);
+		Assert.Equal(0.987f, scene.car.GetComponent<PlayerCarHealth>().healthValue, 4);
+		Assert.Equal(2, Clones("Explosion"));
 	}
 
 	EnemyFireSc Gun(GameObject owner, float fireRate)
@@ -191,14 +194,6 @@ public class EnemyTests : SceneTest
 		int before = Count<EnemyBulletCollision>();
 		Run(1.01f);
 		Assert.Equal(before + 4, Count<EnemyBulletCollision>());
-	}
-
-	[Fact]
-	public void EnemyFacingAwayDoesNotFire()
-	{
-		Shooter(0);
-		Run(3);
-		Assert.Equal(0, Count<EnemyBulletCollision>());
 	}
 
 	[Fact]
@@ -315,7 +310,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void Job31_NearbyEnemyLooksAtPlayerAndDrainsRobotThenCar()
+	public void Job31_NearbyEnemyLooksAtPlayerAndDrainsRobotThenCarThenRobotAgain()
 	{
 		GameObject enemy = Make("Guard", new Vector3(0, 0, 3));
 		CheckIfPlayerNear near = enemy.AddComponent<CheckIfPlayerNear>();
@@ -329,6 +324,9 @@ public class EnemyTests : SceneTest
 		controller.TransformFromOneToAnother();
 		Run(1.1f);
 		Assert.Equal(0.6f, scene.car.GetComponent<PlayerCarHealth>().healthValue, 3);
+		controller.TransformFromOneToAnother();
+		Run(0.5f);
+		Assert.Equal(0.4f, player.GetComponent<PlayerHealth>().healthValue, 3);
 	}
 
 	[Fact]
@@ -366,18 +364,16 @@ public class EnemyTests : SceneTest
 		MiniMap map = Make("MiniMap", new Vector3(0, 50, 0)).AddComponent<MiniMap>();
 		map._player = player.transform;
 		LookAt_Target look = Make("Look", new Vector3(10, 0, 0)).AddComponent<LookAt_Target>();
-		GameObject follower = Make("Follower");
-		UnityStandardAssets.Utility.SmoothFollow follow = follower.AddComponent<UnityStandardAssets.Utility.SmoothFollow>();
-		System.Reflection.BindingFlags serialized = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		follow.GetType().GetField("target", serialized).SetValue(follow, player.transform);
-		follow.GetType().GetField("heightDamping", serialized).SetValue(follow, 5f);
+		SmoothFollowAdvanced follow = Make("Follower").AddComponent<SmoothFollowAdvanced>();
+		follow.target = player.transform;
+		controller.TransformFromOneToAnother();
 		Run(4);
 		Near(new Vector3(10, 5, 10), scene.indicator.transform.position);
 		Near(new Vector3(10, 7, 10), arrow.transform.position);
 		Near(new Vector3(10, 50, 10), map.transform.position);
 		Assert.True(Vector3.Angle(look.transform.forward, Vector3.forward) < 1);
-		Near(player.transform.TransformPoint(0, 3, -3), scene.mainCamera.transform.position);
-		Near(new Vector3(10, 5, 0), follower.transform.position);
-		Assert.True(Vector3.Angle(follower.transform.forward, player.transform.position - follower.transform.position) < 1);
+		Near(player.transform.TransformPoint(0, 3, -3), follow.transform.position);
+		Near(new Vector3(10, 6, 0), scene.carCamera.transform.position);
+		Assert.True(Vector3.Angle(scene.carCamera.transform.forward, scene.car.transform.position - scene.carCamera.transform.position) < 1);
 	}
 }

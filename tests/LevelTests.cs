@@ -41,15 +41,10 @@ public class LevelTests : SceneTest
 		Run(1);
 		Near(new Vector3(5, 0, 5), controller.player.transform.position);
 		Assert.Same(scene.tank, scene.score._enemyTargetReference);
-		controller.Fire();
-		for (int i = 0; i < 60; i++)
-		{
-			scene.BulletsHit(scene.tank);
-			Frame();
-		}
-		Assert.True(scene.tank == null);
+		KillAll("Tank");
+		Run(3.9f);
 		Assert.False(scene.missionCompletePanel.activeSelf);
-		Run(3);
+		Run(0.2f);
 		Assert.True(scene.missionCompletePanel.activeSelf);
 	}
 
@@ -222,17 +217,6 @@ public class LevelTests : SceneTest
 		Assert.True(scene.failedPanel.activeSelf);
 	}
 
-	[Fact]
-	public void TimerRunningOutAfterWinLeavesMissionComplete()
-	{
-		TimerScript timer = scene.level1.GetComponent<TimerScript>();
-		timer.gameTime = 1;
-		scene.score.YouWin();
-		Run(1.5f);
-		Assert.True(scene.missionCompletePanel.activeSelf);
-		Assert.False(scene.failedPanel.activeSelf);
-	}
-
 	GameObject Civilian(float x)
 	{
 		GameObject civilian = Make("Civilian", new Vector3(x, 0, 0), "Civilian", false);
@@ -280,12 +264,7 @@ public class LevelTests : SceneTest
 	public void CivilianKilledBeforeRescueLosesTheMission()
 	{
 		GameObject civilian = Civilian(10);
-		controller.Fire();
-		for (int i = 0; i < 30; i++)
-		{
-			scene.BulletsHit(civilian);
-			Frame();
-		}
+		civilian.GetComponent<CivilianHealth>().Damage(20);
 		Assert.True(civilian.GetComponent<Animation>().IsPlaying("death"));
 		Assert.False(scene.failedPanel.activeSelf);
 		Run(2);

@@ -214,10 +214,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void Job39_TouchThatBeginsTapsColliderUnderItAndAlphaThresholdIsSet()
 	{
-		scene.mainCamera.GetComponent<SmoothFollowAdvanced>().enabled = false;
-		scene.mainCamera.transform.position = new Vector3(0, 1, -10);
-		scene.mainCamera.transform.rotation = Quaternion.identity;
-		GameObject button = Make("Button", new Vector3(0, 1, 0));
+		GameObject button = Make("Button", Camera.main.transform.TransformPoint(0, 0, 10));
 		button.AddComponent<Collider>();
 		Tapped tapped = button.AddComponent<Tapped>();
 		Make("Touch").AddComponent<TouchToMouse>();
@@ -245,5 +242,33 @@ public class MenuTests : SceneTest
 		EngineHost.Click(100, 50);
 		Frame();
 		Assert.Equal("com.zeljkosassets.notifications.Notifier.sendNotification(Test Name, Test Title, Test Label, 5)", Assert.Single(AndroidJavaObject.calls));
+	}
+
+	[Fact]
+	public void Job41_SavedLevelRunsAndMenuGoesOnToItAfterNextOnly()
+	{
+		Level2 level = null;
+		Load(() => PlayerPrefs.SetInt("SelectedLevel", 2), () =>
+		{
+			level = scene.levels[1].AddComponent<Level2>();
+			level.lvlData = level.girl = level.girlPos = Make("LevelData", Vector3.zero, "Untagged", false);
+			level.allPlayerPositions = new[] { level.girlPos };
+			level.allEnemies = level.botsPosition = new GameObject[0];
+		});
+		Assert.True(scene.levels[1].activeSelf && level.lvlData.activeSelf);
+		Assert.False(scene.level1.activeSelf);
+
+		controller.Home();
+		MenuHandler menu = Make("Handler").AddComponent<MenuHandler>();
+		Frame();
+		Assert.Equal("MenuScene", Application.loadedLevelName);
+		menu.PlayLevel(3);
+		Assert.Equal(3, PlayerPrefs.GetInt("SelectedLevel"));
+		Assert.Equal("GamePlayScene", Application.loadedLevelName);
+		controller.Next();
+		Make("Handler").AddComponent<MenuHandler>();
+		Frame();
+		Assert.Equal(4, PlayerPrefs.GetInt("SelectedLevel"));
+		Assert.Equal("GamePlayScene", Application.loadedLevelName);
 	}
 }

@@ -39,9 +39,10 @@ public class PlayerTests : SceneTest
 	}
 
 	[Fact]
-	public void Job03_GunFiresSevenPairsFromTaggedPointsThenCarBurstAlongCar()
+	public void Job03_GunFiresSevenPairsFromTaggedPointsAlongSavedRobotsCameraThenCarBurstAlongCar()
 	{
-		Camera.main.GetComponent<SmoothFollowAdvanced>().enabled = false;
+		Load(() => PlayerPrefs.SetString("SelectedRobotName", "BlueRobot"));
+		scene.startPoint.transform.rotation = Quaternion.Euler(0, 90, 0);
 		controller.Fire();
 		Assert.True(Anim.GetBool("Fire"));
 		Assert.False(scene.btnBulletFire.activeSelf);
@@ -52,7 +53,7 @@ public class PlayerTests : SceneTest
 		BulletCollision[] shots = Object.FindObjectsOfType<BulletCollision>();
 		Assert.Equal(14, shots.Length);
 		Near(GameObject.FindGameObjectWithTag("leftMissilePoint").transform.position, shots[0].transform.position);
-		Near(Camera.main.transform.forward * 50, shots[0].GetComponent<Rigidbody>().velocity);
+		Near(new Vector3(50, 0, 0), shots[0].GetComponent<Rigidbody>().velocity);
 		Assert.True(scene.btnBulletFire.activeSelf);
 		Assert.False(ButtonClicks.isFireBtnPressed);
 
@@ -82,20 +83,6 @@ public class PlayerTests : SceneTest
 	}
 
 	[Fact]
-	public void MissilesRunOutStopTimeAndOpenPurchasePanel()
-	{
-		Load(() => PlayerPrefs.SetInt("TotalBomb", 0));
-		controller.Missile();
-		Run(1);
-		Assert.Equal(0, Count<GrenadeCollision>());
-		Assert.Equal(0, Time.timeScale);
-		Assert.True(scene.bombPurchasedPanel.activeSelf);
-		controller.CancelWatchVideoPanel();
-		Assert.Equal(1, Time.timeScale);
-		Assert.False(scene.bombPurchasedPanel.activeSelf);
-	}
-
-	[Fact]
 	public void Job05_WatchVideoWithInternetGrantsTwoMissiles()
 	{
 		Load(() => { PlayerPrefs.SetInt("TotalBomb", 0); Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; });
@@ -108,15 +95,23 @@ public class PlayerTests : SceneTest
 	}
 
 	[Fact]
-	public void WatchVideoWithoutInternetShowsMessageAndGrantsNothing()
+	public void MissilesRunOutStopTimeAndVideoWithoutInternetShowsMessageAndGrantsNothing()
 	{
 		Load(() => PlayerPrefs.SetInt("TotalBomb", 0));
 		controller.Missile();
+		Run(1);
+		Assert.Equal(0, Count<GrenadeCollision>());
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(scene.bombPurchasedPanel.activeSelf);
 		controller.WatchVideo();
 		Assert.True(scene.messagePanel.activeSelf);
 		Assert.Contains("internet", controller.mesgLabel.text);
 		Assert.Equal(0, PlayerPrefs.GetInt("TotalBomb"));
 		Assert.Equal(1, Time.timeScale);
+		controller.Missile();
+		controller.CancelWatchVideoPanel();
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(scene.bombPurchasedPanel.activeSelf);
 	}
 
 	[Fact]
@@ -145,6 +140,10 @@ public class PlayerTests : SceneTest
 	[Fact]
 	public void Job07_TransformManagerSwitchesFormAndCameraFollows()
 	{
+		Camera.main.tag = "Untagged";
+		GameObject view = Make("Main Camera", Vector3.zero, "MainCamera");
+		view.AddComponent<Camera>();
+		view.AddComponent<SmoothFollowAdvanced>().target = scene.robots[0].transform;
 		TransformManager manager = new GameObject("TransformManager").AddComponent<TransformManager>();
 		manager.car = scene.car;
 		manager.robot = scene.robots[0];
@@ -247,6 +246,7 @@ public class PlayerTests : SceneTest
 		Load(() => PlayerPrefs.SetInt("SelectedLevel", 3));
 		Run(1.1f);
 		Assert.True(AdMob.isInterstitalReady());
+		scene.score.currentActivePlayer = scene.robots[0];
 		scene.score._enemyTargetReference = Make("Target", new Vector3(0, 0, 12.9f));
 		Frame();
 		Assert.Equal("12m", scene.score.distanceLabel.text);

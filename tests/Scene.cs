@@ -14,8 +14,9 @@ public abstract class SceneTest : IDisposable
 
 	protected SceneTest() { Load(() => { }); }
 
-	// Starts afresh with what the setup saves or sets before the scene loads.
-	protected void Load(Action setup)
+	// Starts afresh with what the setup saves or sets before the scene loads, and what built adds to
+	// the scene before it starts.
+	protected void Load(Action setup, Action built = null)
 	{
 		EngineHost.Reset();
 		Console.SetOut(output = new StringWriter());
@@ -23,6 +24,7 @@ public abstract class SceneTest : IDisposable
 		setup();
 		scene = new GamePlayScene();
 		controller = scene.controller;
+		if (built != null) built();
 		Frame();
 	}
 
