@@ -22,7 +22,7 @@ public class CarHealth : MonoBehaviour {
 	
 		totalHealth = totalHealth - v;
 
-		if(totalHealth<=0)
+		if(totalHealth<=0 && !isDead)
 		{
 			Dead ();
 		}
@@ -32,6 +32,7 @@ public class CarHealth : MonoBehaviour {
 
 	public void Dead()
 	{
+			isDead = true;
 			Instantiate(deadParticle,transform.position,Quaternion.identity);
 		GameObject.Destroy(gameObject);
 	}

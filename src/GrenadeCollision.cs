@@ -34,7 +34,7 @@ public class GrenadeCollision : MonoBehaviour
         {
             other.transform.root.GetComponent<CivilianHealth>().Damage(100);
         }
-        else if (other.transform.GetComponent<HealthEnemyBots>() != null)
+        else if (other.transform.root.tag != "BossEnemy" && other.transform.GetComponent<HealthEnemyBots>() != null)
         {
             other.transform.GetComponent<HealthEnemyBots>().Dead();
         }

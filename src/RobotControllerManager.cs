@@ -309,8 +309,8 @@ public class RobotControllerManager : MonoBehaviour {
 	void startFiringFromCar()
 	{
 		SoundPlayerScript.instance.Play_BulletShootSound();
-		GameObject instantiatedBullet = Instantiate(bullet,rightBulletPointCar.transform.position,rightBulletPoint.transform.rotation);
-		GameObject leftBullet = Instantiate(bullet,leftBulletPointCar.transform.position,rightBulletPoint.transform.rotation);
+		GameObject instantiatedBullet = Instantiate(bullet,rightBulletPointCar.transform.position,rightBulletPointCar.transform.rotation);
+		GameObject leftBullet = Instantiate(bullet,leftBulletPointCar.transform.position,leftBulletPointCar.transform.rotation);
 
 		// Car bullets follow the car's heading instead of the camera.
 		instantiatedBullet.GetComponentInChildren<Rigidbody>().velocity =  _Car.transform.forward * bulletForce;
@@ -322,7 +322,7 @@ public class RobotControllerManager : MonoBehaviour {
 
 	public void Pause()
 	{
-		StartCoroutine(ShowUnityAdds());
+		StartCoroutine("ShowUnityAdds");
 		SoundPlayerScript.instance.PlayButtonClickSound();
 		hudPanel.SetActive(false);
 		pausePanel.SetActive(true);
@@ -350,6 +350,7 @@ public class RobotControllerManager : MonoBehaviour {
 	{
 		
 		SoundPlayerScript.instance.PlayButtonClickSound();
+		StopCoroutine("ShowUnityAdds");
 		Time.timeScale = 1 ;
 		hudPanel.SetActive(true);
 		pausePanel.SetActive(false);

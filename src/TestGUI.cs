@@ -7,6 +7,7 @@ public class TestGUI : MonoBehaviour {
 		if (GUI.Button(new Rect(5,5,300,100), "Send Notification in 5 seconds")) {
 			AndroidJavaObject androidJavaObject = new AndroidJavaObject("com.zeljkosassets.notifications.Notifier");
 			androidJavaObject.CallStatic("sendNotification", "Test Name", "Test Title", "Test Label", 5);
+			androidJavaObject.Dispose();
 		}
 	}
 }

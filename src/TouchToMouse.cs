@@ -3,9 +3,8 @@ using UnityEngine;
 public class TouchToMouse : MonoBehaviour {
 	void Update () {
 
-		var myRay = Camera.main.ScreenPointToRay (Input.mousePosition);
-		
 		foreach(Touch singleTouch in Input.touches){
+			var myRay = Camera.main.ScreenPointToRay (singleTouch.position);
 
 			RaycastHit myHit;
 			if(Physics.Raycast(myRay , out myHit)){

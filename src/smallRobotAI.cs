@@ -94,7 +94,7 @@ public class smallRobotAI : MonoBehaviour {
 	
 	
 	void OnDisable(){
-		CancelInvoke("FireNow");
+		CancelInvoke();
 	}
 }
 

@@ -160,9 +160,19 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Engine.now + time, repeat = repeatRate });
 		}
 
+		public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == this); }
+
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName)); }
+		public Coroutine StartCoroutine(string methodName)
+		{
+			Coroutine c = StartCoroutine((IEnumerator)Engine.Call(this, methodName));
+			c.method = methodName;
+			return c;
+		}
+
+		// Stops the coroutines that StartCoroutine started by this name.
+		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(r => r.owner == this && r.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -177,6 +187,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string method;
 		internal int resumeFrame;
 		internal double resumeAt;
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's math types (Vector3, Quaternion, Mathf, Random, Color, Rect), with
+// Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Mathf, Random, Color, Rect), with
 // System.Numerics doing the rotations. Not Unity.
 using System;
 using N = System.Numerics;
@@ -55,6 +55,19 @@ namespace UnityEngine
 
 		internal N.Vector3 n { get { return new N.Vector3(x, y, z); } }
 		internal static Vector3 From(N.Vector3 v) { return new Vector3(v.X, v.Y, v.Z); }
+	}
+
+	public struct Vector2
+	{
+		public float x, y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 	}
 
 	public struct Quaternion

@@ -77,6 +77,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public TouchPhase phase;
+		public Vector2 position;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -274,7 +275,7 @@ namespace UnityEngine
 		}
 	}
 
-	// No Java device here: CallStatic prints and records the call.
+	// No Java device here: CallStatic prints and records the call; Dispose has nothing to release.
 	public class AndroidJavaObject
 	{
 		public static List<string> calls = new List<string>();
@@ -288,6 +289,8 @@ namespace UnityEngine
 			Debug.Log(call);
 			calls.Add(call);
 		}
+
+		public void Dispose() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -116,7 +116,7 @@ public class EnemyTests : SceneTest
 		Hit(scene.missile, armour);
 		Assert.Equal(80, boss.totalHealth);
 		Hit(scene.missile, boss.gameObject);
-		Assert.Equal("Untagged", boss.tag);
+		Assert.Equal(60, boss.totalHealth);
 		GameObject civilian = Make("Civilian", Vector3.zero, "Civilian");
 		CivilianHealth health = civilian.AddComponent<CivilianHealth>();
 		health.anim = civilian.AddComponent<Animation>();

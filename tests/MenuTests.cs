@@ -218,10 +218,10 @@ public class MenuTests : SceneTest
 		button.AddComponent<Collider>();
 		Tapped tapped = button.AddComponent<Tapped>();
 		Make("Touch").AddComponent<TouchToMouse>();
-		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+		Vector2 centre = new Vector2(Screen.width / 2, Screen.height / 2);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = centre } };
 		Frame();
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved } };
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = centre } };
 		Frame();
 		Assert.Equal(1, tapped.taps);
 
