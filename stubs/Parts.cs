@@ -64,11 +64,10 @@ namespace UnityEngine
 		}
 	}
 
-	// The host sets the mouse, the touches and the axes (EngineHost.SetAxis).
+	// The host sets the touches and the axes (EngineHost.SetAxis).
 	public static class Input
 	{
 		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static Vector3 mousePosition;
 		public static Touch[] touches = new Touch[0];
 
 		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
